@@ -66,8 +66,6 @@ public class mainmenu : MonoBehaviour {
 
 
 		heartsvalue = PlayerPrefs.GetInt ("heartsvalue", 0);
-		// The saved hearts are reset to 0 here, while the in-memory value keeps what was read.
-		PlayerPrefs.SetInt ("heartsvalue", 0);
 		heartstext.text = heartsvalue.ToString ();
 		AmbulanceUnlockvalue = PlayerPrefs.GetInt ("AmbulanceUnlockvalue", 0);
 

@@ -95,6 +95,14 @@ public class JobTests {
 	public void MainMenuTypesIntroKeepsHeartsAndSavesSound () {
 		Do ("wait 1");
 		Assert.Equal ("City is Ful", Text ("cityguidtext"));
+		// A heart earned in level 1 shows in the menu, then in level selection, then after a restart.
+		Play (1);
+		Do ("wait 16.5", "enter amubalce destinationcubes1", "wait 2.1", "click OnHomeClick", "wait 0.1");
+		Assert.Equal ("1", Text ("heartstext"));
+		Do ("click Play", "wait 0.1");
+		Assert.Equal ("1", Text ("hearttext"));
+		Program.Start ();
+		Assert.Equal ("1", Text ("heartstext"));
 		// Sound off is saved and applied in the menu, in level selection and in gameplay.
 		Do ("click OnSoundChangeclick 0");
 		Assert.True (Get ("source").GetComponent<AudioSource> ().mute);
