@@ -32,14 +32,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) {
 			return !(a == b);
 		}
-
-		public override bool Equals (object other) {
-			return other is Object o && this == o;
-		}
-
-		public override int GetHashCode () {
-			return base.GetHashCode ();
-		}
 	}
 
 	public class Component : Object {
