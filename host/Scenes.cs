@@ -237,7 +237,7 @@ public static class Scenes {
 		m.mirrors = Make ("mirrors", level [7]);
 		m.civilliandied = Make ("civilliandied", level [7], false);
 
-		m.level9anim = Make ("level9anim", level [8]);
+		m.level9anim = Make ("level9anim", level [8], false);
 
 		// The finish, on both vehicles.
 		GameObject parkimg = Make ("parkimg", null, false);

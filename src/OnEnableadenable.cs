@@ -4,9 +4,9 @@ public class OnEnableadenable : MonoBehaviour {
 
 	public unityads ad;
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		
-		// Start runs only on first activation, so re-enabling this object shows no further ad.
+		// Runs each time this object is enabled, so each appearance shows an ad.
 		ad.showvideoad ();
 	}
 	

@@ -57,7 +57,7 @@ public class destinationcheck : MonoBehaviour
     {
         
         // Level 10 reuses level 3's destination and fire ending, so from here on it is handled as
-        // level 3.
+        // level 3; only disableparticle reads the stored 10, to end with the rate-us dialog.
         levelvalue = PlayerPrefs.GetInt("levelvalue", 1);
         if (levelvalue == 10)
         {
@@ -568,7 +568,7 @@ public class destinationcheck : MonoBehaviour
     {
         fireparticle.SetActive(false);
         smokeparticle.SetActive(true);
-        if (levelvalue != 10)
+        if (PlayerPrefs.GetInt("levelvalue", 1) != 10)
         {
             Invoke("levelcomplete1", 3);
         }

@@ -317,7 +317,7 @@ public class mainscript : MonoBehaviour {
 
 			minimap.SetActive (false);
 
-			level8anim.transform.GetChild (0).gameObject.SetActive (true);
+			level9anim.gameObject.SetActive (true);
 			amubalce.transform.position = levelpositions.transform.GetChild (8).gameObject.transform.position;
 			amubalce.transform.rotation = levelpositions.transform.GetChild (8).gameObject.transform.rotation;
 			// Level 9 timeline: fade at 4 s, gameplay at 5 s.

@@ -1,6 +1,6 @@
 // Stand-in for the part of the Unity engine that plays the game: scene loads, frames of 0.02 s,
-// Awake, Start and Update, Invoke, coroutines, destroys, and the trigger and collision messages of
-// the contacts that the host declares (no physics is simulated). Nothing is drawn.
+// Awake, OnEnable, Start and Update, Invoke, coroutines, destroys, and the trigger and collision
+// messages of the contacts that the host declares (no physics is simulated). Nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,15 +67,23 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Awake, once, for the scripts of an object that is active, and of its children.
+		/// For the scripts of an object and of its children: Awake, once, when the object is active,
+		/// and OnEnable each time an enabled script's object becomes active.
 		/// </summary>
 		internal static void Awaken (GameObject g) {
-			if (loading || !g.activeInHierarchy)
+			if (loading)
 				return;
+			bool active = g.activeInHierarchy;
 			foreach (Component c in g.components.ToArray ())
-				if (c is MonoBehaviour b && !b.awoken) {
-					b.awoken = true;
-					b.Call ("Awake");
+				if (c is MonoBehaviour b) {
+					if (active && !b.awoken) {
+						b.awoken = true;
+						b.Call ("Awake");
+					}
+					bool was = b.live;
+					b.live = active && b.enabled;
+					if (b.live && !was)
+						b.Call ("OnEnable");
 				}
 			foreach (Transform child in g.transform.children.ToArray ())
 				Awaken (child.gameObject);

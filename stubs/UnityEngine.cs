@@ -51,7 +51,7 @@ namespace UnityEngine
 	}
 
 	public class MonoBehaviour : Behaviour {
-		internal bool awoken, started;
+		internal bool awoken, started, live;
 
 		/// <summary>
 		/// Calls the named method after the given seconds of game time, unless this is destroyed by then.

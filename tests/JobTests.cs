@@ -215,6 +215,8 @@ public class JobTests {
 			int shown = level == 10 ? 3 : level;
 			for (int i = 1; i <= 9; i++)
 				Assert.Equal (i == shown, Shown ("levels" + i));
+			Assert.Equal (level == 9, Shown ("level9anim"));
+			Assert.Equal (level == 8, Get ("level8anim1").activeSelf);
 			Do ("wait 21");
 			GameObject vehicle = Get (shown == 3 ? "firebrigde" : "amubalce");
 			Assert.True (vehicle.activeInHierarchy);
@@ -314,12 +316,14 @@ public class JobTests {
 
 	[Fact]
 	public void EachLevelPlaysItsEndingBeforeTheCompleteScreen () {
-		string[] lastscene = { null, null, "level2anim3", "smokeparticle", "level4anim3", "level5anim3", "level6anim2", "level7anim2", "levelcomplete", "levelcomplete" };
-		for (int level = 2; level <= 9; level++) {
+		// Level 10 plays level 3's fire ending, then the rate-us dialog instead of the complete screen.
+		string[] lastscene = { null, null, "level2anim3", "smokeparticle", "level4anim3", "level5anim3", "level6anim2", "level7anim2", "levelcomplete", "levelcomplete", "rateusdialog" };
+		for (int level = 2; level <= 10; level++) {
+			int shown = level == 10 ? 3 : level;
 			StartWithAllLevels ();
 			Play (level);
-			Do ("wait 21", "enter " + (level == 3 ? "firebrigde" : "amubalce") + " " + (level == 5 ? "stop1" : "destinationcubes" + level), "wait 2.1");
-			if (level == 3) {
+			Do ("wait 21", "enter " + (shown == 3 ? "firebrigde" : "amubalce") + " " + (level == 5 ? "stop1" : "destinationcubes" + shown), "wait 2.1");
+			if (shown == 3) {
 				Do ("wait 7");
 				Assert.True (Shown ("waterbutton"));
 				Do ("click Onwaterclick");
@@ -329,9 +333,9 @@ public class JobTests {
 				Assert.Equal (0, Get ("fillimg").GetComponent<Image> ().fillAmount);
 				Do ("click OnRescueClick", "wait 5.1", "enter amubalce stop2", "wait 2.1");
 			}
-			Assert.Equal (level >= 8, Shown ("levelcomplete"));
+			Assert.Equal (level == 8 || level == 9, Shown ("levelcomplete"));
 			Do ("wait 20");
-			Assert.True (Shown ("levelcomplete"), "level " + level);
+			Assert.Equal (level != 10, Shown ("levelcomplete"));
 			Assert.True (Shown (lastscene [level]), "level " + level);
 			Assert.Equal (1, PlayerPrefs.GetInt ("heartsvalue"));
 		}
@@ -375,7 +379,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void AdObjectLivesThroughSceneLoadsAndPanelShowsVideoOnce () {
+	public void AdObjectLivesThroughSceneLoadsAndPanelShowsVideoEachTimeItAppears () {
 		GameObject ads = Get ("admobads");
 		Do ("click Play", "wait 0.1", "click Onbackclick", "wait 0.1");
 		Assert.Contains ("Occur", Printed ());
@@ -386,7 +390,6 @@ public class JobTests {
 		Assert.Equal (1, Times ("Ad: video shown"));
 		Get ("levelcomplete").SetActive (false);
 		Get ("levelcomplete").SetActive (true);
-		Do ("wait 0.1");
-		Assert.DoesNotContain ("Ad: video shown", Printed ());
+		Assert.Equal (1, Times ("Ad: video shown"));
 	}
 }
