@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 public class Privacychecker : MonoBehaviour
 {
-    string adstring;
 
     int value;
 

@@ -226,7 +226,6 @@ public class destinationcheck : MonoBehaviour
                     {
                         fillimg.fillAmount = 0f;
                         parkimg.SetActive(false);
-                        int heartscheck = 0;
                         // Destroy takes effect at the end of the frame, and the next marker then
                         // becomes child 0. So each stop removes the current first marker under
                         // child 4.
