@@ -7,15 +7,15 @@ using UnityEngine;
     /// </summary>
     public class donotdestroyonload : MonoBehaviour
     {
-       public static donotdestroyonload d = null;
+       public static donotdestroyonload instance = null;
     void Awake()
     {
-        if (d == null)
+        if (instance == null)
         {
-            d = this.gameObject.GetComponent<donotdestroyonload>();
+            instance = this.gameObject.GetComponent<donotdestroyonload>();
             DontDestroyOnLoad(this.gameObject);
         }
-        else if (this != d)
+        else if (this != instance)
         {
             print("Occur");
             Destroy(this.gameObject);

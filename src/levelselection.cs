@@ -11,7 +11,7 @@ using UnityEngine.Purchasing;
 public class levelselection : MonoBehaviour {
 
 
-	int ul;
+	int unlockvalue;
 
 	void Start () {
 		
@@ -34,13 +34,13 @@ public class levelselection : MonoBehaviour {
 
 		// Defaults to 1 so the first level is always open on a fresh install; writing it back
 		// stores that default.
-		ul = PlayerPrefs.GetInt ("unlock", 1);
+		unlockvalue = PlayerPrefs.GetInt ("unlock", 1);
 
-		PlayerPrefs.SetInt ("unlock", ul);
+		PlayerPrefs.SetInt ("unlock", unlockvalue);
 
 		// Child 0 of each level button is its lock overlay; hiding it marks the level as unlocked.
 		// The Length check keeps a large saved count from indexing past the array.
-		for (int i = 0; i < ul && i < levels.Length; i++) {
+		for (int i = 0; i < unlockvalue && i < levels.Length; i++) {
 			levels [i].transform.GetChild (0).gameObject.SetActive (false);
 		}
 			
@@ -73,10 +73,10 @@ public class levelselection : MonoBehaviour {
 	/// reload.
 	/// </summary>
 	public void Onwatchvideounlockclick() {
-		int jj = PlayerPrefs.GetInt ("unlock");
-		jj += 1;
-		PlayerPrefs.SetInt ("unlock", jj);
-		for (int i = 0; i < jj && i < levels.Length; i++) {
+		int unlockcheck = PlayerPrefs.GetInt ("unlock");
+		unlockcheck += 1;
+		PlayerPrefs.SetInt ("unlock", unlockcheck);
+		for (int i = 0; i < unlockcheck && i < levels.Length; i++) {
 			levels [i].transform.GetChild (0).gameObject.SetActive (false);
 		}
 	}
